@@ -1,0 +1,51 @@
+using UnityEngine;
+using System.Collections;
+using Pixelnest.BulletML;
+
+public class Fireblast : MonoBehaviour
+{
+    public Pools pools;
+    int volleys = 20;
+    float speed = 20;
+
+    void OnEnable()
+    {
+        EventManager.OnDropPickupEvent += LaunchSpiral;
+    }
+
+    void OnDisable()
+    {
+        EventManager.OnDropPickupEvent -= LaunchSpiral;
+    }
+
+    void LaunchSpiral(Drop_Control.Drop_TYPES type)
+    {
+        if (type == Drop_Control.Drop_TYPES.Fireblast)
+        {
+            StartCoroutine(Blast());
+        }
+    }
+
+    /// <summary>
+    /// All 20 shots spawn in one frame; the yield only comes after the loop.
+    /// </summary>
+    IEnumerator Blast()
+    {
+        int i = 0;
+        while (i < volleys)
+        {
+            GameObject obj = pools.GetObjectFromPool("Fireblast - Ammo");
+            Quaternion qa = (obj.transform.localRotation);
+            // Integer division gives 720/20 = 36 degrees per shot. Shot 10 lands on 360, so the
+            // second ten repeat the first ten's directions.
+            qa.eulerAngles = new Vector3(0, 0, (720 / volleys) * i);
+            obj.transform.position = transform.position;
+            obj.transform.localRotation = qa;
+            obj.SetActive(true);
+            obj.GetComponent<Rigidbody2D>().AddForce(Quaternion.AngleAxis(qa.eulerAngles.z, Vector3.forward) * Vector3.right * speed);
+            i++;
+        }
+        yield return null;
+    }
+
+}

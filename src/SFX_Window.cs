@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SFX_Window : MonoBehaviour {
+
+	//Fields
+	public Text textON;
+	public Text textOFF;
+	public Button buttonON;
+	public Button buttonOFF;
+
+	/// <summary>
+	/// The colours are set once here so they match the saved setting before any click.
+	/// </summary>
+	void Start () {	
+		
+		GetCurrentState();
+		
+		//Add listeners
+		buttonON.onClick.AddListener(() =>
+		                             {
+			PrefsManager.SFX = true;
+			GetCurrentState();
+		});
+		
+		buttonOFF.onClick.AddListener(() =>
+		                              {
+			PrefsManager.SFX = false;
+			GetCurrentState();
+		});
+	}
+	
+	/// <summary>
+	/// The active option is shown white and the other grey.
+	/// </summary>
+	void GetCurrentState() {
+		if (PrefsManager.SFX) {
+			textON.color = new Color(1,1,1);
+			textOFF.color = new Color(0.5f,0.5f,0.5f);
+		}
+		if (!PrefsManager.SFX) {
+			textON.color = new Color(0.5f,0.5f,0.5f);
+			textOFF.color = new Color(1,1,1);
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml.XPath;
+using UnityEngine.UI;
+
+public class SplashScene : MonoBehaviour {
+
+    public Image img;
+    public Sprite enPreview;
+    public Sprite ruPreview;
+
+    TextAsset newbyLanguage;
+
+    void Start()
+    {
+        newbyLanguage = Resources.Load("Localization/" + DetectLanguage() + ".xml") as TextAsset;
+        
+        // Uses the SystemLanguage enum name; Russian and Ukrainian get the ru preview.
+        if (DetectLanguage() == "Russian" || DetectLanguage() == "Ukrainian")
+        {
+            img.sprite = ruPreview;
+        }
+        else
+        {
+            img.sprite = enPreview;
+        }
+        StartCoroutine(Delay());
+    }
+
+    public string DetectLanguage()
+    {
+        return Application.systemLanguage.ToString();
+    }
+
+    IEnumerator Delay()
+    {
+        yield return new WaitForSeconds(4f);
+        // After four seconds, loads the scene at build index 1.
+        Application.LoadLevel(1);
+    }
+}

@@ -1,0 +1,23 @@
+public delegate void OnEndCallback();
+
+/// <summary>
+/// Values are set explicitly, and renumbering them changes any stored integer.
+/// </summary>
+public enum eEndPointsMode
+{
+	AUTO = 0,
+	AUTOCLOSED = 1,
+	EXPLICIT = 2,
+}
+
+public enum eOrientationMode
+{
+	NODE = 0,
+	TANGENT = 1,
+}
+
+public enum eWrapMode
+{
+	ONCE = 0,
+	LOOP = 1,
+}
