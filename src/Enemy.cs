@@ -172,7 +172,7 @@ public class Enemy : MonoBehaviour
     {
         // Places one pooled charge-up effect on each bullet source and parents it to the ship so
         // it follows the ship's motion.
-        for (int i = 0; i < bulletSource.Length; i++)
+        for (int i = 0; bulletSource != null && i < bulletSource.Length; i++)
         {
             GameObject buildUp = pools.GetObjectFromPool(buildUpEffect.name);
             buildUp.transform.parent = transform;
@@ -204,6 +204,7 @@ public class Enemy : MonoBehaviour
         }
         // The coroutine resumes only after every source has ended its pattern, so volleys never
         // overlap.
+        if (bulletSource != null)
         foreach (Pixelnest.BulletML.BulletSourceScript source in bulletSource)
         {
             //waiting until pattern is finished

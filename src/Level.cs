@@ -11,6 +11,7 @@ public class Level
     public enum LevelStates
     {
         initializing,
+        idle,
         start,
         waves,
         boss,

@@ -7,6 +7,7 @@ public class LevelManager : MonoBehaviour
 
     private void Awake()
     {
+        BulletMLLib.GameManager.GameDifficulty = () => PrefsManager.Difficulty;
     }
 
     private void Start()
@@ -27,27 +28,27 @@ public class LevelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Each win adds 0.01 to difficulty, and achievements trigger at exact float values that
-    /// repeated adds of 0.01 may never match exactly.
+    /// Each win adds 0.01 to difficulty, and achievements trigger when it reaches 0.1, 0.25, 0.5
+    /// and 1, compared approximately since repeated adds of 0.01 land near those values.
     /// </summary>
     void GetOutcome(bool outcome)
     {
         if (outcome)
         {
             PrefsManager.Difficulty += 0.01f;
-            if (PrefsManager.Difficulty == 0.1f)
+            if (Mathf.Approximately(PrefsManager.Difficulty, 0.1f))
             {
                 Social.ReportProgress(GooglePlayConstants.ACHIEVEMENT_STUDENT_PILOT, 100, (bool success) => { });
             }
-            if (PrefsManager.Difficulty == 0.25f)
+            if (Mathf.Approximately(PrefsManager.Difficulty, 0.25f))
             {
                 Social.ReportProgress(GooglePlayConstants.ACHIEVEMENT_COMRADE, 100, (bool success) => { });
             }
-            if (PrefsManager.Difficulty == 0.5f)
+            if (Mathf.Approximately(PrefsManager.Difficulty, 0.5f))
             {
                 Social.ReportProgress(GooglePlayConstants.ACHIEVEMENT_CAPTAIN, 100, (bool success) => { });
             }
-            if (PrefsManager.Difficulty == 1f)
+            if (Mathf.Approximately(PrefsManager.Difficulty, 1f))
             {
                 Social.ReportProgress(GooglePlayConstants.ACHIEVEMENT_BATTLE_ACE, 100, (bool success) => { });
 

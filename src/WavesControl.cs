@@ -36,6 +36,26 @@ public class WavesControl : MonoBehaviour
     {
         gameDifficulty = GameManager.GameDifficulty.Invoke();
 	}
+
+	/// <summary>
+	/// Idle builds a wave; in progress, each ship is activated on the frame its countdown runs
+	/// out, and a finished wave makes way for the next one until none are left.
+	/// </summary>
+	void Update()
+	{
+		if (state == WaveStates.Idle) CreateWave();
+		if (state != WaveStates.InProgress) return;
+		foreach (ShipInWave ship in shipsInWave)
+		{
+			if (ship.shipSpawnTimestamp > 0 && ship.ReadyToSpawn()) ship.Activate();
+		}
+		if (WaveIsFinished())
+		{
+			wavesLeftInThisLevel--;
+			if (wavesLeftInThisLevel > 0) CreateWave();
+			else state = WaveStates.Finished;
+		}
+	}
   
 	/// <summary>
 	/// Returns true only when every ship's countdown has run out and it is dead; an empty list
