@@ -11,18 +11,22 @@ public static partial class Scenes
         Make("First Start", null, typeof(FirstStart));
         Make("Coins", null, typeof(RectTransform), typeof(Text), typeof(UI_Coins));
 
+        // The shop and profile panels open from their buttons, so their windows read the seeded
+        // upgrades and the current profile when they are enabled.
+        GameObject shop = Panel("Shop");
         foreach (Upgrade.Type type in Enum.GetValues(typeof(Upgrade.Type)))
         {
-            UpgradeWindow window = Make(type + " Window", null, typeof(UpgradeWindow)).GetComponent<UpgradeWindow>();
+            UpgradeWindow window = Make(type + " Window", shop.transform, typeof(UpgradeWindow)).GetComponent<UpgradeWindow>();
             window.upgradeType = type;
             window.upgradeLevelText = Label(type + " Level", window.transform, "");
             window.upgradePriceText = Label(type + " Price", window.transform, "");
             window.upgradeButton = Press("Buy " + type, window.transform, "Buy", null);
         }
 
+        GameObject profilePanel = Panel("Profile");
         foreach (ProfileWIndow.Type type in new[] { ProfileWIndow.Type.TotalCoins, ProfileWIndow.Type.Destroyed, ProfileWIndow.Type.Completed })
         {
-            ProfileWIndow profile = Label("Profile " + type, null, "").gameObject.AddComponent<ProfileWIndow>();
+            ProfileWIndow profile = Label("Profile " + type, profilePanel.transform, "").gameObject.AddComponent<ProfileWIndow>();
             profile.windowType = type;
             profile.textfield = profile.GetComponent<Text>();
         }
@@ -111,5 +115,16 @@ public static partial class Scenes
         GameObject prefab = Engine.Prefab(name, typeof(SpriteRenderer));
         prefab.GetComponent<SpriteRenderer>().sprite = new Sprite { name = name };
         return prefab;
+    }
+
+    /// <summary>
+    /// A hidden panel that its button opens and closes.
+    /// </summary>
+    static GameObject Panel(string name)
+    {
+        GameObject panel = Make(name + " Panel", null);
+        Press(name, null, name, () => panel.SetActive(!panel.activeSelf));
+        panel.SetActive(false);
+        return panel;
     }
 }

@@ -259,6 +259,8 @@ namespace UnityEngine
         {
             foreach (Component component in go.components.ToList())
             {
+                // A body leaves the simulation while its object is inactive and comes back at rest.
+                if (component is Rigidbody2D) ((Rigidbody2D)component).velocity = Vector2.zero;
                 Behaviour behaviour = component as Behaviour;
                 if (behaviour == null) continue;
                 if (behaviour is Renderer) ((Renderer)behaviour).visible = false;
@@ -382,7 +384,7 @@ namespace UnityEngine
                 foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), false);
-                    if (field.IsInitOnly || (engineType ? field.Name == "visible" || field.Name == "parentTransform" : !serialized || field.IsNotSerialized)) continue;
+                    if (field.IsInitOnly || (engineType ? field.Name == "visible" || field.Name == "parentTransform" : !serialized)) continue;
                     object value = CopyValue(field.GetValue(from), map, engineType);
                     if (value != Skip) field.SetValue(to, value);
                 }
@@ -390,7 +392,7 @@ namespace UnityEngine
 
         static readonly object Skip = new object();
 
-        static object CopyValue(object value, Dictionary<Object, Object> map, bool engineType)
+        static object CopyValue(object value, Dictionary<Object, Object> map, bool keepOthers)
         {
             if (value == null || value is string || value.GetType().IsValueType) return value;
             Object obj = value as Object;
@@ -398,23 +400,23 @@ namespace UnityEngine
             if (value is Array)
             {
                 Array array = (Array)((Array)value).Clone();
-                for (int i = 0; i < array.Length; i++) array.SetValue(CopyValue(array.GetValue(i), map, engineType), i);
+                for (int i = 0; i < array.Length; i++) array.SetValue(CopyValue(array.GetValue(i), map, true), i);
                 return array;
             }
             if (value is IList && value.GetType().IsGenericType)
             {
                 IList list = (IList)Activator.CreateInstance(value.GetType());
-                foreach (object item in (IList)value) list.Add(CopyValue(item, map, engineType));
+                foreach (object item in (IList)value) list.Add(CopyValue(item, map, true));
                 return list;
             }
-            if (value.GetType().IsSerializable && !(value is Delegate))
+            if (value.GetType().IsDefined(typeof(SerializableAttribute), false) && !(value is Delegate))
             {
                 object copy = Activator.CreateInstance(value.GetType(), true);
                 foreach (FieldInfo field in value.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-                    field.SetValue(copy, CopyValue(field.GetValue(value), map, engineType));
+                    field.SetValue(copy, CopyValue(field.GetValue(value), map, true));
                 return copy;
             }
-            return engineType ? value : Skip;
+            return keepOthers ? value : Skip;
         }
     }
 

@@ -97,8 +97,10 @@ namespace UnityEngine
 
         static void Message(Tuple<Collider2D, Collider2D> pair, string message)
         {
-            if (pair.Item1.Live && pair.Item2.gameObject != null) Engine.SendToObject(pair.Item1.gameObject, message, pair.Item2);
-            if (pair.Item2.Live && pair.Item1.gameObject != null) Engine.SendToObject(pair.Item2.gameObject, message, pair.Item1);
+            // Both sides must still be there, except for the exit of one that has gone.
+            bool exit = message == "OnTriggerExit2D";
+            if (pair.Item1.Live && (exit || pair.Item2.Live)) Engine.SendToObject(pair.Item1.gameObject, message, pair.Item2);
+            if (pair.Item2.Live && (exit || pair.Item1.Live)) Engine.SendToObject(pair.Item2.gameObject, message, pair.Item1);
         }
 
         /// <summary>
