@@ -19,7 +19,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         public void SetColor(string name, Color value) { colors[name] = value; }
-        public Color GetColor(string name) { Color value; return colors.TryGetValue(name, out value) ? value : Color.clear; }
     }
 
     public class AudioClip : Object { }

@@ -14,7 +14,6 @@ namespace UnityEngine
         public Vector2 velocity;
         public float mass = 1;
         public float gravityScale;
-        public bool isKinematic;
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
@@ -170,7 +169,6 @@ namespace UnityEngine
         Material ownMaterial;
 
         public Material material { get { return ownMaterial ?? (ownMaterial = new Material()); } set { ownMaterial = value; } }
-        public bool isVisible { get { return visible; } }
 
         /// <summary>
         /// One unit square times the object's scale, around its position.
