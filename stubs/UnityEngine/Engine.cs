@@ -138,8 +138,7 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Running(bool started)
         {
-            return LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
-                .OfType<MonoBehaviour>().Where(b => b.isOn && (b.started || !started)).ToList();
+            return Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.isOn && (b.started || !started)).ToList();
         }
 
         internal static void Broadcast(string message, params object[] args)

@@ -77,12 +77,10 @@ namespace UnityEngine
         /// </summary>
         internal static void Step()
         {
-            foreach (GameObject go in Engine.LiveObjects().Where(g => g.activeInHierarchy))
-                foreach (Rigidbody2D body in go.components.OfType<Rigidbody2D>())
-                    go.transform.position += (Vector3)(body.velocity * Time.fixedDeltaTime);
+            foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>())
+                body.transform.position += (Vector3)(body.velocity * Time.fixedDeltaTime);
 
-            List<Collider2D> colliders = Engine.LiveObjects().Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components).OfType<Collider2D>().Where(c => c.enabled).ToList();
+            List<Collider2D> colliders = Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled).ToList();
             var now = new HashSet<Tuple<Collider2D, Collider2D>>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
