@@ -59,7 +59,7 @@ public class LevelManager : MonoBehaviour
     public void CreateLevel()
     {
         // Waves are 30 plus 100 × difficulty, for example 45 at difficulty 0.15.
-        level = new Level((int)(PrefsManager.Difficulty * 100) + 30, PrefsManager.Difficulty);
+        level = new Level(Mathf.RoundToInt(PrefsManager.Difficulty * 100) + 30, PrefsManager.Difficulty);
         LevelEvents.CreateNewLevel(level);
     }
 

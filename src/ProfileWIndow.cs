@@ -31,7 +31,7 @@ public class ProfileWIndow : MonoBehaviour {
 
 		if (windowType == Type.Completed) {
 			// A difficulty of 0.35 is shown as "35%".
-			textfield.text = (PrefsManager.Difficulty* 100).ToString() + "%";
+			textfield.text = Mathf.RoundToInt(PrefsManager.Difficulty* 100).ToString() + "%";
 		}
 	}
 }

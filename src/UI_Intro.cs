@@ -69,9 +69,9 @@ public class UI_Intro : MonoBehaviour {
     {
         if (state == Level.LevelStates.start)
         {
-            // Difficulty is scaled to a mission number, e.g. 0.04 gives (int)4 + 1, so
+            // Difficulty is scaled to a mission number, e.g. 0.04 gives 4 + 1, so
             // "Mission.5.Start".
-            StartCoroutine(DelayedText(Localisation.GetString("Mission") + "." + ((int)(PrefsManager.Difficulty * 100) + 1) + "." + Localisation.GetString("Start")));
+            StartCoroutine(DelayedText(Localisation.GetString("Mission") + "." + (Mathf.RoundToInt(PrefsManager.Difficulty * 100) + 1) + "." + Localisation.GetString("Start")));
         }
     }
 

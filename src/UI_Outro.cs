@@ -25,13 +25,13 @@ public class UI_Outro : MonoBehaviour {
             // A completed mission shows the number without the + 1 used on failure and in the
             // intro, so it presumably matches the mission just played after difficulty has moved
             // on.
-            textFinishState.text = (Localisation.GetString("Mission") + "." + (int)(PrefsManager.Difficulty * 100f) + "." + Localisation.GetString("Complete"));
+            textFinishState.text = (Localisation.GetString("Mission") + "." + Mathf.RoundToInt(PrefsManager.Difficulty * 100f) + "." + Localisation.GetString("Complete"));
             textNextButton.text = Localisation.GetString("Next");
         }
 
         if (outcome == false)
         { 
-            textFinishState.text = (Localisation.GetString("Mission") + "." + ((int)(PrefsManager.Difficulty * 100) + 1) + "." + Localisation.GetString("Fail"));
+            textFinishState.text = (Localisation.GetString("Mission") + "." + (Mathf.RoundToInt(PrefsManager.Difficulty * 100) + 1) + "." + Localisation.GetString("Fail"));
             textNextButton.text = Localisation.GetString("Restart");
         }
 
