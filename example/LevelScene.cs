@@ -13,7 +13,6 @@ public static partial class Scenes
     {
         // The background tiles meet the camera's view.
         BoxCollider2D view = MakeCamera().gameObject.AddComponent<BoxCollider2D>();
-        view.isTrigger = true;
         view.size = new Vector2(17.8f, 10);
 
         Ships ships = new Ships();
@@ -47,7 +46,6 @@ public static partial class Scenes
         defender.GetComponent<Health>().health = 30;
         // Its box reaches past the player's, so it meets bullets first.
         BoxCollider2D shield = defender.AddComponent<BoxCollider2D>();
-        shield.isTrigger = true;
         shield.size = new Vector2(2, 2);
         Make("Drone", null, -6.5f, 0.5f, typeof(Drone)).GetComponent<Drone>().objectToOrbit = player.transform;
 
@@ -161,7 +159,7 @@ public static partial class Scenes
         {
             GameObject part = Make(name, boss.transform, -1.5f, y, typeof(SpriteRenderer), typeof(Health));
             part.tag = "Enemy";
-            part.AddComponent<BoxCollider2D>().isTrigger = true;
+            part.AddComponent<BoxCollider2D>();
             Health health = part.GetComponent<Health>();
             health.isInvulnerable = true;
             health.health = 3;

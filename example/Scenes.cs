@@ -106,8 +106,8 @@ public static partial class Scenes
     static GameObject Body(GameObject go, string tag)
     {
         go.tag = tag;
-        go.AddComponent<BoxCollider2D>().isTrigger = true;
-        go.AddComponent<Rigidbody2D>().gravityScale = 0;
+        go.AddComponent<BoxCollider2D>();
+        go.AddComponent<Rigidbody2D>();
         go.AddComponent<SpriteRenderer>();
         return go;
     }
@@ -160,7 +160,7 @@ public static partial class Scenes
             laser.laserStart = Engine.Prefab("Laser Start", typeof(SpriteRenderer));
             laser.laserMiddle = Engine.Prefab("Laser Middle", typeof(SpriteRenderer), typeof(LaserControl));
             laser.laserMiddle.tag = "Enemy_Ammo";
-            laser.laserMiddle.AddComponent<BoxCollider2D>().isTrigger = true;
+            laser.laserMiddle.AddComponent<BoxCollider2D>();
         }
 
         /// <summary>

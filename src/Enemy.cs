@@ -205,12 +205,14 @@ public class Enemy : MonoBehaviour
         // The coroutine resumes only after every source has ended its pattern, so volleys never
         // overlap.
         if (bulletSource != null)
-        foreach (Pixelnest.BulletML.BulletSourceScript source in bulletSource)
         {
-            //waiting until pattern is finished
-            while (!source.IsEnded)
+            foreach (Pixelnest.BulletML.BulletSourceScript source in bulletSource)
             {
-                yield return null;
+                //waiting until pattern is finished
+                while (!source.IsEnded)
+                {
+                    yield return null;
+                }
             }
         }
         // After a volley the next attack waits 100 seconds, which makes repeat fire rare for ships

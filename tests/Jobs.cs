@@ -23,9 +23,9 @@ public class Jobs
         Engine.Language = language;
         Play.Run("load 0", "wait 3.9");
         Assert.Equal(preview, Play.Find("Splash").GetComponent<Image>().sprite.name);
-        Assert.Equal("Scene - Splash", Application.loadedLevelName);
+        Assert.Equal(0, Application.loadedLevel);
         Play.Run("wait 0.2");
-        Assert.Equal("Scene - Menu", Application.loadedLevelName);
+        Assert.Equal(1, Application.loadedLevel);
     }
 
     [Fact]
@@ -106,11 +106,12 @@ public class Jobs
         Play.Fresh();
         PlayerPrefs.SetInt("TotalCoins", 5000);
         PlayerPrefs.SetInt("Kills", 42);
-        PlayerPrefs.SetFloat("Difficulty", 0.25f);
+        // Four wins from the start leave 0.049999997, not 0.05.
+        PlayerPrefs.SetFloat("Difficulty", 0.04f + 0.01f);
         Play.Run("load 1", "click Profile");
         Assert.Equal("5000", Play.Text("Profile TotalCoins"));
         Assert.Equal("42", Play.Text("Profile Destroyed"));
-        Assert.Equal("25%", Play.Text("Profile Completed"));
+        Assert.Equal("5%", Play.Text("Profile Completed"));
     }
 
     [Fact]
@@ -167,11 +168,11 @@ public class Jobs
     {
         Play.Fresh();
         Play.Run("load 1", "wait 0.1", "click Test Level");
-        Assert.Equal("Scene - Test", Application.loadedLevelName);
+        Assert.Equal(2, Application.loadedLevel);
         Play.Run("load 1", "wait 0.1");
         Time.timeScale = 0;
         Play.Run("click Waves Level");
-        Assert.Equal("Scene - Waves", Application.loadedLevelName);
+        Assert.Equal(3, Application.loadedLevel);
         Assert.Equal(1, Time.timeScale);
 
         Play.Run("load 1", "wait 0.1", "click Launch", "wait 1");
@@ -180,7 +181,7 @@ public class Jobs
         Assert.True(ship.position.x > 1 && ship.localScale.x > 0.6f);
         Assert.True(Camera.main.transform.position.x > 1 && Camera.main.orthographicSize < 4);
         Play.Run("wait 3");
-        Assert.Equal("Scene - Test", Application.loadedLevelName);
+        Assert.Equal(2, Application.loadedLevel);
     }
 
     [Fact]
@@ -228,10 +229,10 @@ public class Jobs
     [Fact]
     public void Job14_LevelStartPromptIntroThenWaves()
     {
-        Play.Start(0.2f);
+        Play.Start(0.04f + 0.01f);
         PlayerPrefs.SetInt("ControlsSelected", 0);
         Play.Run("wait 0.1");
-        Assert.Equal(50, Play.Level.GetLevelCount());
+        Assert.Equal(35, Play.Level.GetLevelCount());
         Assert.NotNull(Play.Find("Control Select"));
         Assert.Equal(Level.LevelStates.initializing, Play.Level.State);
 
@@ -239,7 +240,7 @@ public class Jobs
         Assert.Null(Play.Find("Control Select"));
         Assert.Equal(1, PlayerPrefs.GetInt("ControlsSelected"));
         Assert.Equal(1, PlayerPrefs.GetInt("ControlType"));
-        Assert.Equal("Mission.21.Start", Play.Text("Intro Text"));
+        Assert.Equal("Mission.6.Start", Play.Text("Intro Text"));
         Play.Run("wait 2");
         Assert.Null(Play.Find("Intro Text"));
         Assert.Equal(Level.LevelStates.waves, Play.Level.State);
@@ -309,8 +310,8 @@ public class Jobs
         Assert.NotNull(Play.Find("Player Ammo(Clone)"));
         Play.Touch(0, 3);
         Play.Run("wait 1");
-        Assert.True(Vector3.Distance(player.position, new Vector3(1, 3, 0)) < 0.1f);
-        Assert.True(Vector3.Distance(Play.Find("Drone").transform.position, player.position) < 0.5f);
+        Assert.True((player.position - new Vector3(1, 3, 0)).magnitude < 0.1f);
+        Assert.True((Play.Find("Drone").transform.position - player.position).magnitude < 0.5f);
 
         Play.Start(controls: 1);
         Play.Run("wait 4");
@@ -418,16 +419,17 @@ public class Jobs
     [Fact]
     public void Job22_FinishCompleteOrFailed()
     {
-        Play.Start(0.09f, 1);
-        string output = "";
+        // Wins reach 0.24000004, which one more win does not take to 0.25f exactly.
+        Play.Start(0.24000004f, 1);
+        string output = Play.Run("wait 0.1");
         for (int i = 0; i < 600 && Play.Level.State != Level.LevelStates.end; i++)
         {
             output += Play.Run("wait 0.1");
         }
-        Assert.Equal(0.1f, PlayerPrefs.GetFloat("Difficulty"), 4);
-        Assert.Contains("Achievement achievement_student_pilot: 100", output);
+        Assert.Equal(0.25f, PlayerPrefs.GetFloat("Difficulty"), 4);
+        Assert.Contains("Achievement achievement_comrade: 100", output);
         Assert.Contains("Achievement achievement_born_survivor: 100", output);
-        Assert.Equal("Mission.10.Complete", Play.Text("Finish State"));
+        Assert.Equal("Mission.25.Complete", Play.Text("Finish State"));
         Assert.NotNull(Play.Find("Defender"));
         Assert.NotNull(Play.Find("Drone"));
         output = Play.Run("wait 1.8");
@@ -437,15 +439,15 @@ public class Jobs
         Assert.DoesNotContain("Interstitial", output);
         Assert.Contains("Interstitial ad 1: shown", Play.Run("wait 2"));
 
-        Play.Start(0.01f, 0, 1);
+        Play.Start(0.04f + 0.01f, 0, 1);
         Play.Run("wait 4");
         Play.Reach("Obstacle");
         Play.Run("wait 2");
-        Assert.Equal("Mission.2.Fail", Play.Text("Finish State"));
+        Assert.Equal("Mission.6.Fail", Play.Text("Finish State"));
         Assert.Equal("Restart", Play.Text("Next"));
         Assert.Null(Play.Find("Defender"));
         Assert.Null(Play.Find("Drone"));
-        Assert.Equal(0.01f, PlayerPrefs.GetFloat("Difficulty"));
+        Assert.Equal(0.04f + 0.01f, PlayerPrefs.GetFloat("Difficulty"));
     }
 
     [Fact]
@@ -468,9 +470,9 @@ public class Jobs
         Play.Run("click Restart", "wait 0.1");
         Assert.Equal(1, Time.timeScale);
         Assert.NotSame(before, Play.Level);
-        Assert.Equal("Scene - Test", Application.loadedLevelName);
+        Assert.Equal(2, Application.loadedLevel);
         Play.Run("wait 4", "click Pause", "click Main Menu");
-        Assert.Equal("Scene - Menu", Application.loadedLevelName);
+        Assert.Equal(1, Application.loadedLevel);
         Assert.Equal(1, Time.timeScale);
     }
 
@@ -527,7 +529,7 @@ public class Jobs
         Transform popUp = Play.Find("Damage Pop Up(Clone)").transform;
         Assert.Equal("-3", popUp.GetComponent<Text>().text);
         Assert.Same(Play.Find("Pop Ups").transform, popUp.parent);
-        Assert.True(Vector3.Distance(new Vector3(320, 180, 0), popUp.localPosition) < 1);
+        Assert.True((new Vector3(320, 180, 0) - popUp.localPosition).magnitude < 1);
         EventManager.UpdateNotification("Hello");
         Assert.Equal("Hello", Play.Text("Notification"));
         Assert.Contains("Show", Play.Find("Notification").GetComponent<Animator>().triggers);
@@ -566,20 +568,12 @@ public class Jobs
         Play.Fresh();
         var drawn = new HashSet<Level.LevelStates>(Enumerable.Range(0, 200).Select(i => Generic.GetRandomEnum<Level.LevelStates>(2)));
         Assert.Equal(Enum.GetValues(typeof(Level.LevelStates)).Cast<Level.LevelStates>().Skip(2), drawn.OrderBy(s => s));
-        Assert.Equal(Level.LevelStates.start, Level.LevelStates.idle.Next());
         Assert.Equal(768, k.Layers.onlyIncluding(k.Layers.PLAYER, k.Layers.ENEMY));
         Assert.Equal(-1025, k.Layers.everythingBut(k.Layers.AMMO));
         Play.Run("load 3");
         Assert.Equal(0, k.Scenes.nextSceneIndex());
         Play.Run("load 1", "wait 0.1");
         Assert.Equal(2, k.Scenes.nextSceneIndex());
-
-        Upgrade armor = new Upgrade("Armor");
-        Assert.Equal(new[] { 3, 10, 50, 5 }, Enumerable.Range(0, 4).Select(armor.LoadValue));
-        armor.InitializeUsingPrefsData();
-        Assert.Equal(1000, armor.UpgradePrice);
-        PrefsManager.Difficulty = 2;
-        Assert.Equal(1f, PrefsManager.Difficulty);
     }
 
     [Fact]

@@ -28,6 +28,7 @@ static class Play
     public static void Fresh()
     {
         Engine.Reset();
+        Level = null;
         Waves = 0;
         if (!registered)
         {

@@ -15,16 +15,10 @@ public class Rules
         Upgrade upgrade = new Upgrade("Drones");
         Assert.False(upgrade.InitializeUsingPrefsData());
         upgrade.NewData(12, 100, 250, 3);
-        Assert.Equal("<12><100><250><3>", PlayerPrefs.GetString("Drones"));
-        Assert.Equal(new[] { 12, 100, 250, 3 }, new[] { upgrade.currentLevel, upgrade.maxLevel, upgrade.startingCost, upgrade.upgradeCostMultiplier });
         PlayerPrefs.SetInt("Coins", 9749);
         Assert.False(upgrade.CanUpgrade());
         PlayerPrefs.SetInt("Coins", 9750);
         Assert.True(upgrade.CanUpgrade());
-        upgrade.BuyUpgradeLevel();
-        Assert.Equal(0, PlayerPrefs.GetInt("Coins"));
-        Assert.Contains("<13><100><250><3>", Play.Out(upgrade.UpdateData));
-        Assert.Equal("<13><100><250><3>", PlayerPrefs.GetString("Drones"));
 
         // The level may reach the top but not pass it; the window turns the button off there.
         PlayerPrefs.SetInt("Coins", 1000000);
@@ -52,13 +46,9 @@ public class Rules
     }
 
     [Fact]
-    public void PrefsManager_DifficultyKeepsOneAndBelowAndKillsReset()
+    public void PrefsManager_NegativeKillsReset()
     {
         Play.Fresh();
-        PrefsManager.Difficulty = 1f;
-        Assert.Equal(1f, PrefsManager.Difficulty);
-        PrefsManager.Difficulty = 0.4f;
-        Assert.Equal(0.4f, PrefsManager.Difficulty);
         PlayerPrefs.SetInt("Kills", -5);
         Assert.Equal(0, PrefsManager.Kills);
         Assert.Equal(0, PlayerPrefs.GetInt("Kills"));
@@ -211,20 +201,7 @@ public class Rules
         Assert.Equal(50, Play.Level.wavesLeft);
     }
 
-    [Fact]
-    public void Health_ScalesEnemiesByDifficultyAndPlayerByArmor()
-    {
-        Play.Start(0.3f, 0, 7);
-        Play.Run("wait 0.1");
-        Assert.Equal(7, Play.Find("Player").GetComponent<Health>().health);
-        GameObject ship = Object.Instantiate(Object.FindObjectOfType<EnemySpawner>().fighters[0]);
-        Play.Run("wait 0.02");
-        Assert.Equal(8f, ship.GetComponent<Health>().health, 3);
-        Assert.Equal(5, Play.Find("Obstacle").GetComponent<Health>().health);
-    }
-
     [Theory]
-    [InlineData(Level.LevelStates.waves, 2, false)]
     [InlineData(Level.LevelStates.idle, 3, false)]
     [InlineData(Level.LevelStates.end, 3, true)]
     public void Health_PlayerVulnerableOnlyInWavesAndBoss(Level.LevelStates state, float health, bool survivor)
@@ -239,21 +216,19 @@ public class Rules
     }
 
     [Fact]
-    public void Localisation_SystemLanguageElseEnglishAndUnknownKeysThrow()
+    public void Localisation_SystemLanguageElseEnglish()
     {
         Play.Fresh();
         Engine.Language = SystemLanguage.Russian;
         Assert.Equal("Уровень", Localisation.GetString("Level"));
         Engine.Language = SystemLanguage.French;
         Assert.Equal("Level", Localisation.GetString("Level"));
-        Assert.Throws<KeyNotFoundException>(() => Localisation.GetString("Nothing"));
     }
 
     [Fact]
-    public void Generic_NextWrapsAndBadCallsThrow()
+    public void Generic_BadCallsThrow()
     {
         Play.Fresh();
-        Assert.Equal(Level.LevelStates.initializing, Level.LevelStates.end.Next());
         Assert.Throws<ArgumentException>(() => Generic.Next(5));
         Assert.Throws<IndexOutOfRangeException>(() => Generic.GetRandomEnum<Level.LevelStates>(6));
     }

@@ -1,5 +1,7 @@
-// Stand-in for the Unity engine's player loop and scene manager. Engine is the stand-in's own
-// class: the host (the example or a test) gives it the scenes, runs frames and types the input.
+// Stand-in for the Unity engine's player loop and scene loading, with Time, the yield
+// instructions, Application, Debug, Handheld, Screen, PlayerPrefs, Resources, Input, KeyCode,
+// SystemLanguage and the script attributes. Engine is the stand-in's own class: the host (the
+// example or a test) gives it the scenes, runs frames and types the input.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,8 +28,6 @@ namespace UnityEngine
         internal static int loadedLevel = -1;
 
         public static void AddScene(string name, Action build) { scenes.Add(Tuple.Create(name, build)); }
-        internal static int SceneCount { get { return scenes.Count; } }
-        internal static string SceneName(int index) { return index >= 0 && index < scenes.Count ? scenes[index].Item1 : ""; }
 
         /// <summary>
         /// A prefab stays out of the scene: it gets no messages and no search finds it.
@@ -95,7 +95,6 @@ namespace UnityEngine
         {
             frame++;
             Input.BeginFrame();
-            Time.unscaledDeltaTime = FrameTime;
             Time.unscaledTime += FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -424,7 +423,6 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
         public static float unscaledTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float fixedDeltaTime { get { return Engine.FrameTime; } }
         public static float timeScale = 1;
     }
@@ -445,11 +443,9 @@ namespace UnityEngine
     public static class Application
     {
         public static int loadedLevel { get { return Engine.loadedLevel; } }
-        public static string loadedLevelName { get { return Engine.SceneName(Engine.loadedLevel); } }
         public static SystemLanguage systemLanguage { get { return Engine.Language; } }
         public static void LoadLevel(int index) { Engine.Load(index, null); }
         public static void LoadLevel(string name) { Engine.Load(-1, name); }
-        public static AsyncOperation LoadLevelAsync(int index) { return Engine.Load(index, null); }
         public static AsyncOperation LoadLevelAsync(string name) { return Engine.Load(-1, name); }
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
 
@@ -521,12 +517,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-
-        public static void DeleteAll()
-        {
-            values.Clear();
-            if (file != null) System.IO.File.Delete(file);
-        }
     }
 
     /// <summary>
@@ -598,7 +588,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Escape, Space, Return, Backspace }
+    public enum KeyCode { Escape }
 
     public enum SystemLanguage
     {

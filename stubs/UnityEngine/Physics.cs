@@ -7,24 +7,22 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Force }
 
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
         public float mass = 1;
-        public float gravityScale;
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
-            velocity += mode == ForceMode2D.Force ? force * Time.fixedDeltaTime / mass : force / mass;
+            velocity += force * Time.fixedDeltaTime / mass;
         }
     }
 
     public class Collider2D : Behaviour
     {
         public Vector2 offset;
-        public bool isTrigger = true;
         internal virtual Vector2 Size { get { return Vector2.one; } }
 
         public Bounds bounds
@@ -56,15 +54,12 @@ namespace UnityEngine
     {
         public int value;
         public static implicit operator int(LayerMask mask) { return mask.value; }
-        public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
     }
 
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
         public float distance;
-        public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
 
     public static class Physics2D
@@ -121,7 +116,7 @@ namespace UnityEngine
                     far = Mathf.Min(far, Mathf.Max(t1, t2));
                 }
                 if (near <= far && near < best.distance)
-                    best = new RaycastHit2D { collider = collider, distance = near, point = origin + dir * near };
+                    best = new RaycastHit2D { collider = collider, distance = near };
             }
             return best;
         }
@@ -132,7 +127,6 @@ namespace UnityEngine
     /// </summary>
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
 

@@ -8,7 +8,6 @@ namespace UnityEngine.SocialPlatforms
     {
         void Authenticate(Action<bool> callback);
         string userName { get; }
-        bool authenticated { get; }
     }
 
     public interface ISocialPlatform
@@ -27,7 +26,6 @@ namespace UnityEngine.SocialPlatforms.GameCenter
     {
         public ILocalUser localUser { get { return this; } }
         public string userName { get { return ""; } }
-        public bool authenticated { get { return false; } }
         public void Authenticate(Action<bool> callback) { callback(false); }
         public void ReportProgress(string achievementID, double progress, Action<bool> callback) { callback(false); }
     }

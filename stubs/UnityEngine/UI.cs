@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's UI, events and event system: texts, images, buttons that answer
-// pointer clicks, and ExecuteEvents. Nothing is drawn.
+// pointer clicks, ExecuteEvents, and an empty SceneManager for the namespace k.Scenes imports.
+// Nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -104,6 +105,5 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        public static int sceneCountInBuildSettings { get { return Engine.SceneCount; } }
     }
 }
