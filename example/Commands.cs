@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
@@ -101,13 +100,11 @@ public static class Commands
     /// </summary>
     static void Click(string name)
     {
-        GameObject target = GameObject.Find(name);
-        if (target == null)
+        if (!Engine.Click(name))
         {
             Console.WriteLine("No active object named " + name);
             return;
         }
-        ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
         Engine.Frame();
     }
 

@@ -105,7 +105,7 @@ public static partial class Scenes
         obstacle.GetComponent<Obstacle>().rotationSpeed = 30;
         obstacle.GetComponent<Health>().health = 5;
 
-        Body(Make("Coin", null, -3, 0, typeof(AudioSource), typeof(Coin)), "Untagged");
+        Body(Make("Coin", null, -3, 0, typeof(AudioSource), typeof(SFX), typeof(Coin)), "Untagged");
         MakeDrop("Plasma Spiral Drop", -3, 3, Drop_Control.Drop_TYPES.Plasma_Spiral);
         MakeDrop("Fireblast Drop", -3, -3, Drop_Control.Drop_TYPES.Fireblast);
         MakeDrop("Overdrive Drop", 0, 3, Drop_Control.Drop_TYPES.Overdrive);
@@ -122,12 +122,12 @@ public static partial class Scenes
 
     static void MakeDrop(string name, float x, float y, Drop_Control.Drop_TYPES type)
     {
-        Body(Make(name, null, x, y, typeof(AudioSource), typeof(Drop_Control)), "Untagged").GetComponent<Drop_Control>().dropType = type;
+        Body(Make(name, null, x, y, typeof(AudioSource), typeof(SFX), typeof(Drop_Control)), "Untagged").GetComponent<Drop_Control>().dropType = type;
     }
 
     /// <summary>
     /// The Gate boss: body turrets, two pairs of turrets, reactor turrets, a core turret, two
-    /// reactors that start invulnerable, the shield and the core outline.
+    /// reactors that start invulnerable, the shield that stops player ammo and the core outline.
     /// </summary>
     static GameObject MakeGate(Ships ships)
     {
@@ -169,7 +169,12 @@ public static partial class Scenes
         gate.reactorTopHealth = reactor("Reactor Top", 1.5f);
         gate.reactorBotHealth = reactor("Reactor Bot", -1.5f);
 
-        gate.shield = Make("Shield", boss.transform, typeof(SpriteRenderer));
+        // The shield stands before the core: player ammo hits it as it hits any Enemy, and its
+        // Health takes no damage.
+        gate.shield = Make("Shield", boss.transform, -1.5f, 0, typeof(SpriteRenderer), typeof(Health));
+        gate.shield.tag = "Enemy";
+        gate.shield.AddComponent<BoxCollider2D>().size = new Vector2(1, 1.6f);
+        gate.shield.GetComponent<Health>().isInvulnerable = true;
         gate.turretCoreOutline = Make("Core Outline", boss.transform, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
         gate.turretCoreOutline.color = new Color(1, 1, 1, 0);
         return boss;

@@ -121,6 +121,19 @@ public static partial class Scenes
     }
 
     /// <summary>
+    /// A pooled effect whose clip calls Ammo_Life_Control.DestroyMe at its end, after that many
+    /// seconds.
+    /// </summary>
+    static GameObject Effect(string name, float clipLength, params Type[] components)
+    {
+        GameObject effect = Engine.Prefab(name, components.Concat(new[] { typeof(Animator), typeof(Ammo_Life_Control) }).ToArray());
+        Animator clip = effect.GetComponent<Animator>();
+        clip.clipLength = clipLength;
+        clip.clipEndEvent = "DestroyMe";
+        return effect;
+    }
+
+    /// <summary>
     /// A shipped BulletML pattern file.
     /// </summary>
     static TextAsset Pattern(string file)
@@ -134,9 +147,9 @@ public static partial class Scenes
     /// </summary>
     class Ships
     {
-        public GameObject hitEffect = Engine.Prefab("Hit Effect", typeof(SpriteRenderer), typeof(Ammo_Life_Control));
-        public GameObject explosion = Engine.Prefab("Explosion", typeof(ParticleSystem), typeof(ParticleSystemRenderer), typeof(ParticlesSorting), typeof(Ammo_Life_Control));
-        public GameObject buildUp = Engine.Prefab("Build Up", typeof(SpriteRenderer), typeof(Ammo_Life_Control));
+        public GameObject hitEffect = Effect("Hit Effect", 0.3f, typeof(SpriteRenderer));
+        public GameObject explosion = Effect("Explosion", 1, typeof(ParticleSystem), typeof(ParticleSystemRenderer), typeof(ParticlesSorting));
+        public GameObject buildUp = Effect("Build Up", 0.5f, typeof(SpriteRenderer));
         public GameObject enemyBullet;
         public GameObject fighter;
         public GameObject laserFighter;
@@ -144,6 +157,7 @@ public static partial class Scenes
 
         public Ships()
         {
+            hitEffect.GetComponent<SpriteRenderer>().sprite = new Sprite { name = "Hit" };
             enemyBullet = MakeAmmo("Enemy Bullet", "Enemy_Ammo", 0);
 
             fighter = MakeEnemy("Fighter");
@@ -168,7 +182,7 @@ public static partial class Scenes
         /// </summary>
         public GameObject MakeAmmo(string name, string tag, float speed)
         {
-            GameObject ammo = Body(Engine.Prefab(name, typeof(AudioSource)), tag);
+            GameObject ammo = Body(Engine.Prefab(name, typeof(AudioSource), typeof(SFX)), tag);
             ammo.GetComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
             Ammo parameters = ammo.AddComponent<Ammo>();
             parameters.ammo_Speed = speed;

@@ -69,10 +69,10 @@ public class Jobs
     public void Job05_UpgradeShopBuysAndTurnsButtonsOff()
     {
         Play.Fresh();
-        Play.Run("load 1", "wait 0.1");
         PlayerPrefs.SetInt("Coins", 1000);
         PlayerPrefs.SetString("Drones", "<5><5><500><2>");
-        Play.Run("click Shop");
+        // Clicked right after the load: the menu's Starts, FirstStart's seeding among them, come first.
+        Play.Run("load 1", "click Shop");
         Assert.Equal("Level:3", Play.Text("Armor Level"));
         Assert.Equal("1000", Play.Text("Armor Price"));
         Assert.True(On("Buy MainGun"));
@@ -131,9 +131,13 @@ public class Jobs
         Assert.Contains("Music muted", after);
         Assert.Contains("Sound muted", after);
 
-        Play.Start();
-        PlayerPrefs.SetInt("Vibration", 0);
-        Assert.DoesNotContain("Handheld.Vibrate", Play.Run("wait 4") + Play.Reach("Obstacle"));
+        // The level's sounds follow the switch too.
+        PlayerPrefs.SetInt("ControlsSelected", 1);
+        string level = Play.Run("click Test Level", "wait 4.5", "show");
+        Assert.Contains("Player Ammo(Clone) muted", level);
+        Assert.Contains("Coin muted", level);
+        Assert.Contains("Overdrive Drop muted", level);
+        Assert.DoesNotContain("Handheld.Vibrate", Play.Reach("Obstacle"));
         Assert.Equal(2, Play.Find("Player").GetComponent<Health>().health);
     }
 
@@ -337,6 +341,8 @@ public class Jobs
         Assert.Equal("0000100", Play.Text("Score"));
         Assert.NotNull(Play.Find("Hit Effect(Clone)"));
         Play.Run("wait 0.5");
+        // Each hit effect's clip has ended it.
+        Assert.Equal(0, Play.Count("Hit Effect(Clone)"));
         Assert.Contains(Object.FindObjectsOfType<AudioSource>(), s => s.clip != null && s.clip.name == "Hit" && s.isPlaying);
     }
 
@@ -407,8 +413,18 @@ public class Jobs
         Assert.NotNull(Play.Find("Shield"));
         Assert.NotNull(Play.Find("Reactor Top"));
 
+        // The shield stops fire on the core; once it is down again the core takes it.
+        Health core = gate.GetComponent<Health>();
+        float full = core.health;
         Play.Touch(-5, 0);
-        for (int i = 0; i < 60 && Play.Level.State != Level.LevelStates.end; i++)
+        Play.Run("wait 2");
+        Assert.Equal(full, core.health);
+        Play.Touch(-5, 1.5f);
+        Play.Run("wait 2");
+        Play.Touch(-5, -1.5f);
+        Play.Run("wait 2");
+        Play.Touch(-5, 0);
+        for (int i = 0; i < 20 && Play.Level.State != Level.LevelStates.end; i++)
         {
             Play.Run("wait 0.5");
         }
@@ -421,11 +437,13 @@ public class Jobs
     {
         // Wins reach 0.24000004, which one more win does not take to 0.25f exactly.
         Play.Start(0.24000004f, 1);
-        string output = Play.Run("wait 0.1");
-        for (int i = 0; i < 600 && Play.Level.State != Level.LevelStates.end; i++)
+        string output = "";
+        for (int i = 0; i < 400 && Play.Find("Gate(Clone)") == null; i++)
         {
             output += Play.Run("wait 0.1");
         }
+        // The fight is job 21's; here the core takes a killing blow.
+        output += Play.Out(() => Play.Find("Gate(Clone)").GetComponent<Health>().TakeDamage(1000)) + Play.Run("wait 0.1");
         Assert.Equal(0.25f, PlayerPrefs.GetFloat("Difficulty"), 4);
         Assert.Contains("Achievement achievement_comrade: 100", output);
         Assert.Contains("Achievement achievement_born_survivor: 100", output);

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's assets and parts that only hold state here: text assets,
-// sprites, fonts, materials, audio and the animator (recorded, not played).
+// sprites, fonts, materials, audio and the animator (triggers recorded; a clip only ends and
+// calls its end event).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -38,8 +39,29 @@ namespace UnityEngine
     {
         public readonly List<string> triggers = new List<string>();
         public readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+
+        /// <summary>
+        /// The scene's clip: it plays from each enable for clipLength seconds, and at its end calls
+        /// the animation event clipEndEvent on the object's scripts (none when null).
+        /// </summary>
+        public float clipLength;
+        public string clipEndEvent;
+        float clipEnd;
+
         public void SetTrigger(string name) { triggers.Add(name); }
         public void SetFloat(string name, float value) { floats[name] = value; }
+
+        void OnEnable() { clipEnd = Time.time + clipLength; }
+
+        /// <summary>
+        /// Sends the end event once, on the first frame after the clip has run out.
+        /// </summary>
+        internal void EndClip()
+        {
+            if (clipEndEvent == null || !isOn || Time.time + 0.0001f < clipEnd) return;
+            clipEnd = float.MaxValue;
+            Engine.SendToObject(gameObject, clipEndEvent);
+        }
     }
 
     public struct AnimatorStateInfo { }

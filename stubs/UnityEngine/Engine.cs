@@ -7,6 +7,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
@@ -77,9 +78,26 @@ namespace UnityEngine
         public static void PressKey(KeyCode key) { Input.keys.Add(key); }
         public static void Tilt(float x) { Input.acceleration = new Vector3(x, 0, 0); }
 
+        /// <summary>
+        /// Input handed on at once: as in the engine, every waiting Start runs before it.
+        /// </summary>
         public static void Focus(bool focus)
         {
+            RunStarts();
             foreach (MonoBehaviour behaviour in Running(false)) Send(behaviour, "OnApplicationFocus", focus);
+        }
+
+        /// <summary>
+        /// A pointer click that the event system hands on to the active object of that name; false
+        /// when there is none.
+        /// </summary>
+        public static bool Click(string name)
+        {
+            RunStarts();
+            GameObject target = GameObject.Find(name);
+            if (target == null) return false;
+            ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+            return true;
         }
 
         public static void Wait(float seconds)
@@ -88,8 +106,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame: Start, the fixed step with physics, Update, Invoke timers, coroutines,
-        /// visibility, destroys and then a pending scene load.
+        /// One frame: Start, the fixed step with physics, Update, Invoke timers, coroutines, the
+        /// ends of animation clips, visibility, destroys and then a pending scene load.
         /// </summary>
         public static void Frame()
         {
@@ -114,6 +132,7 @@ namespace UnityEngine
             foreach (MonoBehaviour behaviour in Running(false))
                 foreach (Coroutine coroutine in behaviour.coroutines.ToList())
                     if (Ready(coroutine)) Step(behaviour, coroutine);
+            foreach (Animator animator in Object.FindObjectsOfType<Animator>()) animator.EndClip();
             Broadcast("LateUpdate");
             Renderer.CheckVisibility();
             foreach (Object obj in destroyQueue.ToList()) DestroyNow(obj);
