@@ -109,7 +109,7 @@ public static class Commands
     }
 
     /// <summary>
-    /// Prints every active text, each health, each shown sprite and each muted sound.
+    /// Prints every active text, each health, each shown sprite and each muted or playing sound.
     /// </summary>
     static void Show()
     {
@@ -141,6 +141,10 @@ public static class Commands
             if (source.mute)
             {
                 Console.WriteLine(source.name + " muted");
+            }
+            if (source.isPlaying)
+            {
+                Console.WriteLine(source.name + " playing");
             }
         }
     }

@@ -91,6 +91,7 @@ public static partial class Scenes
         AsteroidAreaControl asteroids = Make("Asteroid Area", null, 12, 0, typeof(AsteroidAreaControl)).GetComponent<AsteroidAreaControl>();
         GameObject asteroid = Body(Engine.Prefab("Asteroid", typeof(Health), typeof(Obstacle)), "Obstacle");
         asteroid.GetComponent<Obstacle>().rotation = true;
+        asteroid.layer = k.Layers.OBSTACLES;
         asteroids.asteroidArray = new[] { asteroid };
         asteroids.minScale = 0.5f;
         asteroids.maxScale = 1.5f;
@@ -102,6 +103,7 @@ public static partial class Scenes
 
         GameObject obstacle = Body(Make("Obstacle", null, 4, 3, typeof(Obstacle), typeof(Health), typeof(TrailRenderer), typeof(TrailsSorting)), "Obstacle");
         obstacle.GetComponent<Obstacle>().rotation = true;
+        obstacle.layer = k.Layers.OBSTACLES;
         obstacle.GetComponent<Obstacle>().rotationSpeed = 30;
         obstacle.GetComponent<Health>().health = 5;
 

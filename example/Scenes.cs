@@ -171,6 +171,7 @@ public static partial class Scenes
             laserFighter = MakeEnemy("Laser Fighter");
             Laser_Turret_Control laser = Make("Laser Turret", laserFighter.transform, -0.5f, 0, typeof(Laser_Turret_Control)).GetComponent<Laser_Turret_Control>();
             laser.shootingPoint = laser.transform;
+            laser.layerMask = new LayerMask { value = k.Layers.onlyIncluding(k.Layers.OBSTACLES) };
             laser.laserStart = Engine.Prefab("Laser Start", typeof(SpriteRenderer));
             laser.laserMiddle = Engine.Prefab("Laser Middle", typeof(SpriteRenderer), typeof(LaserControl));
             laser.laserMiddle.tag = "Enemy_Ammo";
@@ -187,7 +188,7 @@ public static partial class Scenes
             Ammo parameters = ammo.AddComponent<Ammo>();
             parameters.ammo_Speed = speed;
             parameters.hitEffect = hitEffect;
-            parameters.hitSfxs = new[] { new AudioClip { name = "Hit" } };
+            parameters.hitSfxs = new[] { new AudioClip { name = "Hit", length = 0.3f } };
             if (speed > 0)
             {
                 ammo.AddComponent<Projectile_Ammo>();

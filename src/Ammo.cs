@@ -79,15 +79,18 @@ public class Ammo : MonoBehaviour
         hits.transform.position = transform.position;
         hits.SetActive(true);
 
-        if (tag == "Enemy_Ammo")
-            GetComponent<BulletScript>().RemoveBullet();
-        else if (tag == "Player_Ammo")
-            gameObject.SetActive(false);
-
         // hitSfxs must not be empty; the int overload of Range excludes its maximum, so every
         // index is valid.
         GetComponent<AudioSource>().clip = hitSfxs[UnityEngine.Random.Range(0, hitSfxs.Length)];
         GetComponent<AudioSource>().Play();
 
+        if (tag == "Enemy_Ammo")
+            GetComponent<BulletScript>().RemoveBullet();
+        else if (tag == "Player_Ammo")
+        {
+            // A player shot stays, stopped and harmless, until its hit sound has played.
+            GetComponent<Collider2D>().enabled = false;
+            Invoke("DeactivateMe", GetComponent<AudioSource>().clip.length);
+        }
     }
 }

@@ -58,6 +58,7 @@ public class AsteroidAreaControl : MonoBehaviour
 		                                     Quaternion.Euler(0, 0, Random.Range(-360f, 360f))) as GameObject;
 
 		var newScale = Random.Range(minScale*10, maxScale*10)/10f;
+		newAsteroid.transform.localScale = new Vector3(newScale, newScale, 1);
 		// Integer range, so the push is 50 to 99 to the left.
 		newAsteroid.GetComponent<Rigidbody2D>().AddForce(-Vector2.right*Random.Range(50, 100));
 	}

@@ -83,14 +83,15 @@ public class Boss : MonoBehaviour
     }
 
     /// <summary>
-    /// Slerp only approaches the target, so the loop waits for the Euler angles to reach exactly
-    /// zero. This routine never sets state back to Ready.
+    /// Slerp only approaches the target, so the loop ends once the rotation equals it within the
+    /// quaternion comparison's tolerance, from either side of zero. This routine never sets state
+    /// back to Ready.
     /// </summary>
     public IEnumerator ResetRotation(System.Action<bool> callback)
     {
         state = States.Running;
         Quaternion target = Quaternion.AngleAxis(0, Vector3.forward);
-        while (transform.rotation.eulerAngles != Vector3.zero)
+        while (transform.rotation != target)
         {
             transform.rotation = Quaternion.Slerp(transform.rotation, target, Time.deltaTime * 5);
             yield return null;
@@ -132,9 +133,9 @@ public class Boss : MonoBehaviour
     }
 
     /// <summary>
-    /// The starting velocity is random, 1 to 2 on each axis. Bounce bands are x 0.2–0.9 and y
-    /// 0.3–0.8 of the viewport. The check repeats every frame while the boss is outside a band,
-    /// shaking the camera each time.
+    /// The starting velocity is random, 1 to 2 on each axis, and a bounce turns its axis to that
+    /// value times speed. Bounce bands are x 0.2–0.9 and y 0.3–0.8 of the viewport. The check
+    /// repeats every frame while the boss is outside a band, shaking the camera each time.
     /// </summary>
     public IEnumerator NoidMovement(float duration, float speed, System.Action<bool> callback)
     {
@@ -142,7 +143,7 @@ public class Boss : MonoBehaviour
         Rigidbody2D rig = GetComponent<Rigidbody2D>();
         rig.velocity = new Vector2(Random.Range(1f, 2), Random.Range(1f, 2));
         Vector2 velo = rig.velocity;
-        Vector2 savedVelocity = velo;
+        Vector2 savedVelocity = velo * speed;
         while (duration > 0)
         {
             transform.Rotate(Vector3.forward * Time.deltaTime * 500);
@@ -158,7 +159,7 @@ public class Boss : MonoBehaviour
                 {
                     velo.x = savedVelocity.x;
                 }
-                rig.velocity = velo * speed;
+                rig.velocity = velo;
                 EventManager.BeginCameraShake(0.3f);
             }
             if (objToScreenPosition.y > 0.8f || objToScreenPosition.y < 0.3f)
@@ -172,7 +173,7 @@ public class Boss : MonoBehaviour
                 {
                     velo.y = savedVelocity.y;
                 }
-                rig.velocity = velo * speed;
+                rig.velocity = velo;
                 EventManager.BeginCameraShake(0.3f);
             }
             duration -= Time.deltaTime;

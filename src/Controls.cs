@@ -47,6 +47,16 @@ public class Controls : MonoBehaviour
         transform = GetComponent<Transform>();
     }    
 
+    void Update()
+    {
+        // A press is seen only in its own frame, which may have no physics step, so the relative
+        // scheme takes the touch's starting point here.
+        if (Input.GetMouseButtonDown(0))
+        {
+            startingPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        }
+    }
+
     void FixedUpdate()
     {
         // With a level, idle and start freeze movement; without one, movement always runs.

@@ -27,7 +27,7 @@ public class Drop_Control : MonoBehaviour {
             transform.position = Vector2.MoveTowards(transform.position, player.transform.position, Time.deltaTime * 5);
         }
 
-        if (spinBonus)
+        if (spinBonus && !isTriggered)
             transform.localScale = new Vector2(Mathf.Cos(Time.unscaledTime) * 1.3f, 1.3f);
     }
 

@@ -36,9 +36,8 @@ public class Fireblast : MonoBehaviour
         {
             GameObject obj = pools.GetObjectFromPool("Fireblast - Ammo");
             Quaternion qa = (obj.transform.localRotation);
-            // Integer division gives 720/20 = 36 degrees per shot. Shot 10 lands on 360, so the
-            // second ten repeat the first ten's directions.
-            qa.eulerAngles = new Vector3(0, 0, (720 / volleys) * i);
+            // Integer division gives 360/20 = 18 degrees per shot, one full turn over the volley.
+            qa.eulerAngles = new Vector3(0, 0, (360 / volleys) * i);
             obj.transform.position = transform.position;
             obj.transform.localRotation = qa;
             obj.SetActive(true);

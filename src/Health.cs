@@ -165,9 +165,14 @@ public class Health : MonoBehaviour
         isInvulnerable = arg;
     }
 
-    private void OnBecomeInvisible()
+    /// <summary>
+    /// Enemies and obstacles that leave the view are switched off, which returns pooled ones; the
+    /// player's ship may pass the screen's edge under the finger, so it and its defender stay.
+    /// </summary>
+    private void OnBecameInvisible()
     {
-        gameObject.SetActive(false);
+        if (tag == "Enemy" || tag == "Obstacle")
+            gameObject.SetActive(false);
     }
 
     public float GetHpBasedOnDifficulty()

@@ -52,6 +52,11 @@ public class Laser_Turret_Control : MonoBehaviour
             // The ray always points toward negative x, whatever the turret's rotation.
             rayDir.x = -1f;
             RaycastHit2D rayHit = Physics2D.Raycast(transform.position, rayDir, dist, layerMask);
+            // Something on the mask's layers in the way ends the laser there.
+            if (rayHit.collider != null)
+            {
+                tempDist = rayHit.distance;
+            }
 			
             var startSize = start.GetComponent<Renderer>().bounds.size.x;
             var endSize = 0f;
@@ -61,8 +66,8 @@ public class Laser_Turret_Control : MonoBehaviour
             }
 
 			// The negative scale and half-length offset stretch the middle from the origin to
-			// -dist.
-			middle.transform.localScale = new Vector3(-dist, middle.transform.localScale.y, middle.transform.localScale.z);
+			// -tempDist.
+			middle.transform.localScale = new Vector3(-tempDist, middle.transform.localScale.y, middle.transform.localScale.z);
 			middle.transform.localPosition = new Vector2(tempDist/2*-1, 0);
 
 			if (end != null)

@@ -51,7 +51,7 @@ public class Level
     void LevelFinished(bool outcome)
     {
         State = LevelStates.end;
-        if (playerCanGetBulletHellAchievement)
+        if (outcome && playerCanGetBulletHellAchievement)
         {
             Social.ReportProgress(GooglePlayConstants.ACHIEVEMENT_BULLET_HELL_SURVIVOR, 100, (bool success) => { });
         }

@@ -3,15 +3,17 @@ using Equationator;
 using System.Collections;
 
 /// <summary>
-/// Plays a burst of shots from a pooled bullet and drives the "Shooting" animator trigger on every
+/// Plays a burst of shots from pooled bullets and drives the "Shooting" animator trigger on every
 /// shot.
 /// </summary>
 public class ShootingPatternControl : MonoBehaviour {
 	
 	Animator animator;
+	Pools pools;
 
 	private void Start () {
 		animator = this.GetComponent<Animator>();
+		pools = GameObject.FindGameObjectWithTag("Pools").GetComponent<Pools>();
 	}
 	
 	/// <summary>
@@ -24,6 +26,10 @@ public class ShootingPatternControl : MonoBehaviour {
 			animator.SetTrigger("Shooting");
 
 				times--;
+				// A shot still in flight stays; the next one takes another bullet from the pool,
+				// which is named after the prefab that the pooled clone came from.
+				if (ammo.activeSelf)
+					ammo = pools.GetObjectFromPool(ammo.name.Replace("(Clone)", ""));
 				ammo.transform.position = shootingPoint.transform.position;
 				
 				Quaternion qa = ammo.transform.rotation;

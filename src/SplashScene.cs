@@ -14,7 +14,7 @@ public class SplashScene : MonoBehaviour {
 
     void Start()
     {
-        newbyLanguage = Resources.Load("Localization/" + DetectLanguage() + ".xml") as TextAsset;
+        newbyLanguage = Resources.Load("Localization/" + DetectLanguage()) as TextAsset;
         
         // Uses the SystemLanguage enum name; Russian and Ukrainian get the ru preview.
         if (DetectLanguage() == "Russian" || DetectLanguage() == "Ukrainian")

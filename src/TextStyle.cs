@@ -6,6 +6,7 @@ using System.Text;
 public class TextStyle : MonoBehaviour {
 
 	Text txt;
+	string line;
 
 	public bool scifishDisplay = true;
 
@@ -14,13 +15,18 @@ public class TextStyle : MonoBehaviour {
 	}
 
 	void OnEnable() {
-		// Animates whatever text the component holds when it is enabled.
+		// Animates whatever text the component holds when it is enabled, and keeps that line
+		// until the animation ends.
 		if (scifishDisplay)
-			StartCoroutine(SciFi(txt, txt.text));
+			StartCoroutine(SciFi(txt, line = txt.text));
 	}
 
 	void OnDisable() {
-		StopCoroutine("SciFi");
+		// A coroutine started from an enumerator does not stop by name. An animation cut short
+		// puts its real line back, so the next enable does not read the scrambled text.
+		StopAllCoroutines();
+		if (line != null)
+			txt.text = line;
 	}
 
 	/// <summary>
@@ -54,5 +60,6 @@ public class TextStyle : MonoBehaviour {
 			yield return new WaitForSeconds(.02F);
 		}
 		textField.text = textLine;
+		line = null;
 	}
 }

@@ -95,6 +95,9 @@ public class Turret_Control : MonoBehaviour {
 			animator.SetTrigger("Shooting");
 			
 				times--;
+				// A shot still in flight stays; the next one takes another bullet from the pool.
+				if (ammo.activeSelf)
+					ammo = pools.GetObjectFromPool(Ammo.name);
 				ammo.transform.position = shootingPoint.transform.position;
 				Quaternion qa = ammo.transform.rotation;
 				qa.eulerAngles = new Vector3(0f, 0f, Random.Range(-2f, 2f)) + this.transform.localRotation.eulerAngles;
@@ -114,11 +117,11 @@ public class Turret_Control : MonoBehaviour {
 	}
 
 	private IEnumerator OverdriveTimer() {
-		// Ammo is restored after 10 seconds. Firing is then rescheduled, so the next shot waits
-		// startDelay again.
+		// Ammo is restored after 10 seconds. Firing is then rescheduled by the level's state, so
+		// the next shot waits startDelay again, and none comes outside the waves and boss states.
 		yield return new WaitForSeconds(10f);
 		Ammo = defaultAmmo;
 		CancelInvoke("Shoot");
-		InvokeRepeating("Shoot", startDelay, RoF);
+		GetLevelState(LevelEvents.RequestLevelState());
 	}
 }

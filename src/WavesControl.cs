@@ -142,8 +142,9 @@ public class WavesControl : MonoBehaviour
 
     bool WillAttackBasedOnDifficulty()
     {
-        // The roll lies in 0..0.1, so ships attack only while difficulty is at most 0.1.
-        return (Random.Range(0f, 1f) / 10) >= gameDifficulty;
+        // The roll lies in 0..0.1, so from difficulty 0.1 up every ship attacks, and below it the
+        // share of attackers grows with difficulty.
+        return (Random.Range(0f, 1f) / 10) <= gameDifficulty;
     }
 
     /// <summary>

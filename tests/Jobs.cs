@@ -214,6 +214,11 @@ public class Jobs
         Play.Fresh();
         Play.Run("load 1");
         Assert.NotEqual("STAR SHOOTER", Play.Text("Title"));
+        // Switched off and on mid-animation, it still reveals the real line.
+        GameObject title = Play.Find("Title");
+        Play.Run("wait 0.1");
+        title.SetActive(false);
+        title.SetActive(true);
         Play.Run("wait 1", "key escape", "wait 0.04");
         Assert.Equal("STAR SHOOTER", Play.Text("Title"));
         Assert.NotNull(Play.Find("Exit Window"));
@@ -294,6 +299,16 @@ public class Jobs
         Assert.True(laser);
         Assert.Contains("Fighter(Clone) health 4\n", shown.Replace("\r", ""));
         Assert.True(Play.Level.enemiesDestroyed > PlayerPrefs.GetInt("Kills"));
+
+        // The laser ends at the obstacle in its path.
+        Play.Start();
+        Play.Run("wait 0.1");
+        GameObject ship = Object.Instantiate(Object.FindObjectOfType<EnemySpawner>().fighters[1], new Vector3(7, 3, 0), Quaternion.identity);
+        Laser_Turret_Control turret = ship.GetComponentInChildren<Laser_Turret_Control>();
+        turret.startLaser = true;
+        Play.Run("wait 1");
+        float gap = turret.transform.position.x - Play.Find("Obstacle").GetComponent<Collider2D>().bounds.max.x;
+        Assert.Equal(-gap, Play.Find("Laser Middle(Clone)").transform.localScale.x, 1);
     }
 
     [Fact]
@@ -324,6 +339,25 @@ public class Jobs
         Play.Touch(5.5f, 3);
         Play.Run("wait 1");
         Assert.Equal(-5f, Play.Find("Player").transform.position.x, 1);
+
+        // A new touch whose press frame has no physics step (frames shorter than the step) moves
+        // nothing until the finger moves.
+        Vector3 still = Play.Find("Player").transform.position;
+        Play.Run("release", "wait 0.1");
+        Time.timeScale = 0.5f;
+        Play.Touch(-5, -3);
+        Play.Run("wait 0.5");
+        Assert.True((Play.Find("Player").transform.position - still).magnitude < 0.1f);
+
+        // A burst of three fires three shots from each turret (the turret and one blaster).
+        Play.Start();
+        foreach (Turret_Control turret in Object.FindObjectsOfType<Turret_Control>())
+        {
+            turret.ammoPerShot = 3;
+            turret.RoF = 10;
+        }
+        Play.Run("wait 4.5");
+        Assert.Equal(6, Play.Count("Player Ammo(Clone)"));
     }
 
     [Fact]
@@ -340,10 +374,11 @@ public class Jobs
         Assert.Contains("Achievement ACHIEVEMENT_ID_KILLS_1000: 100", output);
         Assert.Equal("0000100", Play.Text("Score"));
         Assert.NotNull(Play.Find("Hit Effect(Clone)"));
+        // The shot that hit stays until its hit sound has played.
+        Assert.Contains(Object.FindObjectsOfType<AudioSource>(), s => s.clip != null && s.clip.name == "Hit" && s.isPlaying);
         Play.Run("wait 0.5");
         // Each hit effect's clip has ended it.
         Assert.Equal(0, Play.Count("Hit Effect(Clone)"));
-        Assert.Contains(Object.FindObjectsOfType<AudioSource>(), s => s.clip != null && s.clip.name == "Hit" && s.isPlaying);
     }
 
     [Fact]
@@ -382,6 +417,16 @@ public class Jobs
         Play.Run("wait 11");
         Assert.Null(Play.Find("Overdrive Ammo(Clone)"));
         Assert.NotNull(Play.Find("Player Ammo(Clone)"));
+
+        // An Overdrive that runs out after the waves have ended brings no fire back.
+        Play.Start();
+        Play.Run("wait 4");
+        Play.Reach("Overdrive Drop");
+        Play.Run("wait 2");
+        Assert.Equal("Overdrive", Play.Text("Notification"));
+        Play.Level.State = Level.LevelStates.end;
+        Play.Run("wait 11");
+        Assert.Null(Play.Find("Player Ammo(Clone)"));
     }
 
     [Fact]
@@ -536,6 +581,17 @@ public class Jobs
         Play.Run("load 1", "wait 0.5");
         Assert.Equal(25f, Play.Find("Planet").transform.eulerAngles.z, 0);
         Assert.Equal(180f, Play.Find("Radar").transform.eulerAngles.z, 0);
+
+        // An obstacle that leaves the view is switched off; the ship taken past the edge stays.
+        Play.Start();
+        Play.Run("wait 4");
+        GameObject rock = Play.Find("Obstacle");
+        rock.transform.position = new Vector3(4, 6.2f, 0);
+        Play.Touch(8.8f, 0);
+        Play.Run("wait 1");
+        Assert.False(rock.activeSelf);
+        Assert.NotNull(Play.Find("Player"));
+        Assert.NotNull(Play.Find("Defender"));
     }
 
     [Fact]
@@ -615,6 +671,8 @@ public class Jobs
         Assert.Single(gun.GetComponent<Animator>().triggers);
         Play.Run("wait 0.25");
         Assert.Equal(3, gun.GetComponent<Animator>().triggers.Count);
+        // Each shot of the burst is its own pooled object.
+        Assert.Equal(3, Play.Count("Hit Effect(Clone)"));
         Assert.NotSame(hit, pools.GetObjectFromPool("Hit Effect"));
     }
 
@@ -640,15 +698,21 @@ public class Jobs
         Play.Run("wait 1.1");
         Vector3 away = go.transform.position - Play.Find("Player").transform.position;
         Assert.Equal(Mathf.Atan2(away.y, away.x) * Mathf.Rad2Deg, go.transform.eulerAngles.z, 0);
-        boss.StartCoroutine(boss.NoidMovement(0.5f, 1, ok => done.Add("bounce")));
+        // Above the bounce band for several frames, the speed is applied once, not every frame.
+        go.transform.position = new Vector3(0, 4.5f, -10);
+        boss.StartCoroutine(boss.NoidMovement(0.5f, 2, ok => done.Add("bounce")));
         Play.Run("wait 0.1");
-        Assert.NotEqual(Vector2.zero, go.GetComponent<Rigidbody2D>().velocity);
+        Assert.InRange(go.GetComponent<Rigidbody2D>().velocity.magnitude, 1, 2 * 2 * 1.5f);
         Play.Run("wait 0.5");
         Assert.Equal(Vector2.zero, go.GetComponent<Rigidbody2D>().velocity);
+        // Turned back from below zero, it ends near 360 degrees and still calls back.
+        go.transform.rotation = Quaternion.AngleAxis(-45, Vector3.forward);
+        boss.StartCoroutine(boss.ResetRotation(ok => done.Add("reset")));
+        Play.Run("wait 2");
         boss.StartCoroutine(boss.Wait(0.3f, ok => done.Add("wait")));
         Play.Run("wait 0.2");
         Assert.Equal(Boss.States.Running, boss.state);
         Play.Run("wait 0.2");
-        Assert.Equal(new[] { "move", "rotate", "bounce", "wait" }, done);
+        Assert.Equal(new[] { "move", "rotate", "bounce", "reset", "wait" }, done);
     }
 }

@@ -279,5 +279,8 @@ public class Rules
         Assert.Equal(0, others % otherSize);
         Assert.Equal(groups, fighters / fighterSize + others / otherSize);
         Assert.Equal(otherAllowed, others > 0);
+        // Every ship attacks from difficulty 0.1 up, and only some below it.
+        Assert.Equal(difficulty > 0.1f, ships.All(ship => ship.willAttack));
+        Assert.Contains(ships, ship => ship.willAttack);
     }
 }

@@ -21,15 +21,22 @@ namespace UnityEngine
         public void SetColor(string name, Color value) { colors[name] = value; }
     }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object
+    {
+        public float length;
+    }
 
+    /// <summary>
+    /// Plays only while it is enabled on an active object; disabling it stops it, as in the engine.
+    /// </summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public bool mute;
         public bool loop;
         public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
+        public void Play() { isPlaying = isOn; }
+        void OnDisable() { isPlaying = false; }
     }
 
     /// <summary>
