@@ -23,7 +23,7 @@ public class Enemy : MonoBehaviour
     public bool canAttack = false;
     public bool allowedToAttack = true;
 
-    private Vector3 _origPos;
+    private Vector3 previousPos;
 
     public GameObject buildUpEffect;
     public TextAsset[] shootingPatterns;
@@ -45,7 +45,7 @@ public class Enemy : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        _origPos = transform.position;
+        previousPos = transform.position;
         pools = GameObject.FindGameObjectWithTag("Pools").GetComponent<Pools>();
         gameDifficulty = BulletMLLib.GameManager.GameDifficulty();
 
@@ -150,7 +150,7 @@ public class Enemy : MonoBehaviour
     {
         // The frame-to-frame movement is reversed, so the sprite's forward axis is expected to
         // point against the direction of travel.
-        Vector3 dir = _origPos - gameObject.transform.position;
+        Vector3 dir = previousPos - gameObject.transform.position;
         // Calcs and sets angle to face towards velocity
         if (dir != Vector3.zero)
         {
@@ -159,7 +159,7 @@ public class Enemy : MonoBehaviour
         }
 
         // Stores this frame's position so the next frame can measure movement.
-        _origPos = transform.position;
+        previousPos = transform.position;
     }
 
     IEnumerator AttackCooldown(float timer)

@@ -8,10 +8,10 @@ public class EnemySpawner : MonoBehaviour
     private Level level;
     [Range(0, 1)] public float gameDifficulty;
     public GameObject[] fighters;
-    private string lastFrightersPattern;
+    private string lastFightersPattern;
     public GameObject[] fighterPatterns;
     public GameObject[] frigates;
-    private string lastFightersPattern;
+    private string lastFrigatesPattern;
     public GameObject[] frigatePatterns;
     public GameObject[] cruisers;
     private string lastCruisersPattern;
@@ -81,7 +81,7 @@ public class EnemySpawner : MonoBehaviour
             .CreatePattern(GetRandomUnlockedShipOfType(fighters), Random.Range(2, 4)));
         // Every spawner call takes one wave from the shared count, so fighters keep going until it
         // hits zero, while frigates and cruisers stop once it is 2 or below.
-        if (level.GetLevelCount() > 0)
+        if (level.GetWavesLeft() > 0)
             StartCoroutine(FighterSpawner());
     }
 
@@ -94,7 +94,7 @@ public class EnemySpawner : MonoBehaviour
         StartCoroutine(
             GetRandomPatternFrom(frigatePatterns, Enemy.Types.Frigate)
             .CreatePattern(GetRandomUnlockedShipOfType(frigates), Random.Range(5, 10) / 10f));
-        if (level.GetLevelCount() > 2)
+        if (level.GetWavesLeft() > 2)
             StartCoroutine(FrigateSpawner());
     }
 
@@ -105,7 +105,7 @@ public class EnemySpawner : MonoBehaviour
         StartCoroutine(
             GetRandomPatternFrom(cruisersPatterns, Enemy.Types.Cruiser)
             .CreatePattern(GetRandomUnlockedShipOfType(cruisers), Random.Range(5, 10) / 10f));
-        if (level.GetLevelCount() > 2)
+        if (level.GetWavesLeft() > 2)
             StartCoroutine(CruiserSpawner());
     }
 
@@ -196,7 +196,7 @@ public class EnemySpawner : MonoBehaviour
             {
                 patterns.Add(pattern);
             }
-            else if (type == Enemy.Types.Frigate && lastFrightersPattern != pattern.name)
+            else if (type == Enemy.Types.Frigate && lastFrigatesPattern != pattern.name)
             {
                 patterns.Add(pattern);
             }

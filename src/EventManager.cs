@@ -23,7 +23,7 @@ public static class EventManager {
     public delegate void NotificationTextUpdate(string arg);
     public static event NotificationTextUpdate OnNotificationTextUpdate;
 
-    public delegate void ObjectDestruction(GameObject arg, bool yes);
+    public delegate void ObjectDestruction(GameObject arg, bool byPlayer);
     public static event ObjectDestruction OnObjectDestoyedByPlayer;
 
     public delegate void CoinPickUp();
@@ -85,10 +85,10 @@ public static class EventManager {
             OnNotificationTextUpdate(arg);
     }
 
-    public static void ObjectDestroyed(GameObject arg, bool yes)
+    public static void ObjectDestroyed(GameObject arg, bool byPlayer)
     {
         if (OnObjectDestoyedByPlayer != null)
-            OnObjectDestoyedByPlayer(arg, yes);
+            OnObjectDestoyedByPlayer(arg, byPlayer);
     }
 
     public static void CoinPickedUp()

@@ -10,15 +10,15 @@ public class Fireblast : MonoBehaviour
 
     void OnEnable()
     {
-        EventManager.OnDropPickupEvent += LaunchSpiral;
+        EventManager.OnDropPickupEvent += LaunchBlast;
     }
 
     void OnDisable()
     {
-        EventManager.OnDropPickupEvent -= LaunchSpiral;
+        EventManager.OnDropPickupEvent -= LaunchBlast;
     }
 
-    void LaunchSpiral(Drop_Control.Drop_TYPES type)
+    void LaunchBlast(Drop_Control.Drop_TYPES type)
     {
         if (type == Drop_Control.Drop_TYPES.Fireblast)
         {

@@ -81,21 +81,21 @@ public class Hangar : MonoBehaviour
         spawnPosition.y = Random.Range(-1.078f, -1.3f);
         Vector3 deathPosition = spawnPosition;
         deathPosition.x *= -1;
-        GameObject silhouette = Instantiate(hangarCars[Random.Range(0, hangarCars.Length)], spawnPosition, transform.rotation) as GameObject;
-        silhouette.transform.parent = transform;
+        GameObject car = Instantiate(hangarCars[Random.Range(0, hangarCars.Length)], spawnPosition, transform.rotation) as GameObject;
+        car.transform.parent = transform;
         if (spawnPosition.x > deathPosition.x)
         {
-            Vector3 newScale = silhouette.transform.localScale;
+            Vector3 newScale = car.transform.localScale;
             newScale.x *= -1;
-            silhouette.transform.localScale = newScale;
+            car.transform.localScale = newScale;
         }
         float speed = Random.Range(1f, 3f);
-        while (silhouette.transform.position != deathPosition)
+        while (car.transform.position != deathPosition)
         {
-            silhouette.transform.position = Vector3.MoveTowards(silhouette.transform.position, deathPosition, Time.deltaTime * speed);
+            car.transform.position = Vector3.MoveTowards(car.transform.position, deathPosition, Time.deltaTime * speed);
             yield return null;
         }
-        Destroy(silhouette);
+        Destroy(car);
         yield return new WaitForSeconds(Random.Range(1, 10));
         StartCoroutine(CarLifetime());
 

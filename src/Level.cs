@@ -91,7 +91,7 @@ public class Level
         }
     }
 
-    public int GetLevelCount()
+    public int GetWavesLeft()
     {
         return wavesLeft;
     }

@@ -18,12 +18,12 @@ public class PopUps_Control : MonoBehaviour {
 		EventManager.OnDamageAppliedOnScreenEvent 	-= SpawnDamagePopUp;
 	}
 	
-	public void SpawnDamagePopUp(float argDmg, Vector3 rekt) {
+	public void SpawnDamagePopUp(float argDmg, Vector3 dmgPos) {
 		// SetParent with worldPositionStays false keeps the computed point as the local position
 		// inside this panel.
-		GameObject popUp_Score = Instantiate(_popUp_Damage, WorldToGuiPoint(rekt), this.transform.localRotation) as GameObject;
-		popUp_Score.transform.SetParent(transform, false);
-		popUp_Score.GetComponent<Text>().text = "-" + argDmg.ToString();
+		GameObject popUp = Instantiate(_popUp_Damage, WorldToGuiPoint(dmgPos), this.transform.localRotation) as GameObject;
+		popUp.transform.SetParent(transform, false);
+		popUp.GetComponent<Text>().text = "-" + argDmg.ToString();
 	}
 	
 	/// <summary>

@@ -10,11 +10,11 @@ public class SplashScene : MonoBehaviour {
     public Sprite enPreview;
     public Sprite ruPreview;
 
-    TextAsset newbyLanguage;
+    TextAsset languageFile;
 
     void Start()
     {
-        newbyLanguage = Resources.Load("Localization/" + DetectLanguage()) as TextAsset;
+        languageFile = Resources.Load("Localization/" + DetectLanguage()) as TextAsset;
         
         // Uses the SystemLanguage enum name; Russian and Ukrainian get the ru preview.
         if (DetectLanguage() == "Russian" || DetectLanguage() == "Ukrainian")

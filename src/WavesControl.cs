@@ -63,9 +63,9 @@ public class WavesControl : MonoBehaviour
 	/// </summary>
 	bool WaveIsFinished() 
     {
-		foreach (ShipInWave waveInWave in shipsInWave)
+		foreach (ShipInWave shipInWave in shipsInWave)
         {
-			if (!waveInWave.SpawnedAndDied()) return false;
+			if (!shipInWave.SpawnedAndDied()) return false;
 		}
         
         Debug.Log("Wave is finished");
@@ -73,13 +73,13 @@ public class WavesControl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Matches the killed object against the instance stored in prefab.
+	/// Matches the killed object against each entry's ship.
 	/// </summary>
 	void DeactivateDeadShip (GameObject deadShip, bool arg) 
     {
-		foreach (ShipInWave waveInWave in shipsInWave) 
+		foreach (ShipInWave shipInWave in shipsInWave) 
         {
-			if (waveInWave.prefab.Equals(deadShip)) waveInWave.Deactivate();				
+			if (shipInWave.ship.Equals(deadShip)) shipInWave.Deactivate();				
 		}
 	}
 
@@ -196,16 +196,16 @@ public class WavesControl : MonoBehaviour
 }
 
 public class ShipInWave{
-	public GameObject prefab;
+	public GameObject ship;
 	public float shipSpawnTimestamp;
 	public bool willAttack;
 	public bool isDead;
 	public Vector2 direction;
 
-	public ShipInWave(GameObject prefab, float shipSpawnTimestamp, bool willAttack, Vector2 direction){
-		this.prefab = prefab;
+	public ShipInWave(GameObject ship, float shipSpawnTimestamp, bool willAttack, Vector2 direction){
+		this.ship = ship;
 		// Instances stay hidden until Activate.
-		this.prefab.SetActive(false);
+		this.ship.SetActive(false);
 		this.shipSpawnTimestamp = shipSpawnTimestamp;
 		this.willAttack = willAttack;
         this.direction = direction;
@@ -228,13 +228,13 @@ public class ShipInWave{
 	}
 
 	public void Activate(){
-		prefab.SetActive (true);
-		prefab.GetComponent<Enemy> ().InitializeShip(willAttack, direction);
+		ship.SetActive (true);
+		ship.GetComponent<Enemy> ().InitializeShip(willAttack, direction);
 	}
 
 	public void Deactivate(){
 		isDead = true;
-		prefab.SetActive (false);
+		ship.SetActive (false);
 	}
 
 	public bool SpawnedAndDied(){

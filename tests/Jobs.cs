@@ -241,7 +241,7 @@ public class Jobs
         Play.Start(0.04f + 0.01f);
         PlayerPrefs.SetInt("ControlsSelected", 0);
         Play.Run("wait 0.1");
-        Assert.Equal(35, Play.Level.GetLevelCount());
+        Assert.Equal(35, Play.Level.GetWavesLeft());
         Assert.NotNull(Play.Find("Control Select"));
         Assert.Equal(Level.LevelStates.initializing, Play.Level.State);
 
