@@ -55,7 +55,7 @@ public class AsteroidAreaControl : MonoBehaviour
 	{
 		GameObject newAsteroid = Instantiate(asteroidArray[Random.Range(0, asteroidArray.Length)], 
 		                                     new Vector3(transform.position.x, Random.Range(3f, -3f), 0),
-		                                     Quaternion.Euler(0, 0, Random.Range(-360f, 360f))) as GameObject;
+		                                     Quaternion.Euler(0, 0, Random.Range(-360f, 360f)));
 
 		var newScale = Random.Range(minScale*10, maxScale*10)/10f;
 		newAsteroid.transform.localScale = new Vector3(newScale, newScale, 1);

@@ -20,7 +20,7 @@ public class Background_Control : MonoBehaviour {
             GameObject temp = Instantiate(gameObject, new Vector3( GetComponent<Collider2D>().bounds.max.x * 2 - transform.position.x,
                                                                    transform.position.y,
                                                                    transform.position.z),
-                                                                   transform.rotation) as GameObject;
+                                                                   transform.rotation);
             temp.name = gameObject.name;
             temp.transform.SetParent(transform.parent);
             temp.transform.localScale = transform.localScale;

@@ -17,7 +17,7 @@ public class EnemyPattern : MonoBehaviour
         bool willAttack = true;
         for (int i = 0; i < anchorPoints.Length; i++)
         {
-            GameObject ship = Instantiate(prefab, startPositon + anchorPoints[i], transform.rotation) as GameObject;
+            GameObject ship = Instantiate(prefab, startPositon + anchorPoints[i], transform.rotation);
             // The speed is applied to the left, so formations always move from right to left.
             ship.GetComponent<Enemy>().InitializeShip(willAttack, -Vector2.right * speedModifier);
             // Each spawn is counted so Level can match kills against spawns.

@@ -35,7 +35,7 @@ public class Fireblast : MonoBehaviour
         while (i < volleys)
         {
             GameObject obj = pools.GetObjectFromPool("Fireblast - Ammo");
-            Quaternion qa = (obj.transform.localRotation);
+            Quaternion qa = obj.transform.localRotation;
             // Integer division gives 360/20 = 18 degrees per shot, one full turn over the volley.
             qa.eulerAngles = new Vector3(0, 0, (360 / volleys) * i);
             obj.transform.position = transform.position;

@@ -43,7 +43,7 @@ public class Hangar : MonoBehaviour
         // Mirroring x sends each silhouette across the hangar to the opposite side.
         deathPosition.x *= -1;
 
-        GameObject silhouette = Instantiate(shipSilhouette, spawnPosition, transform.rotation) as GameObject;
+        GameObject silhouette = Instantiate(shipSilhouette, spawnPosition, transform.rotation);
         silhouette.transform.parent = transform;
         // Flips the sprite for left-to-right travel; cars use the opposite test, so their art
         // faces the other way.
@@ -81,7 +81,7 @@ public class Hangar : MonoBehaviour
         spawnPosition.y = Random.Range(-1.078f, -1.3f);
         Vector3 deathPosition = spawnPosition;
         deathPosition.x *= -1;
-        GameObject car = Instantiate(hangarCars[Random.Range(0, hangarCars.Length)], spawnPosition, transform.rotation) as GameObject;
+        GameObject car = Instantiate(hangarCars[Random.Range(0, hangarCars.Length)], spawnPosition, transform.rotation);
         car.transform.parent = transform;
         if (spawnPosition.x > deathPosition.x)
         {

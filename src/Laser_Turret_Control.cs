@@ -26,7 +26,7 @@ public class Laser_Turret_Control : MonoBehaviour
             // null check recreates them.
             if (start == null)
             {
-                start = Instantiate(laserStart) as GameObject;
+                start = Instantiate(laserStart);
                 start.transform.parent = transform;
                 start.transform.localPosition = Vector2.zero;
                 Quaternion quat = transform.rotation;
@@ -35,7 +35,7 @@ public class Laser_Turret_Control : MonoBehaviour
             }
             if (middle == null)
             {
-                middle = Instantiate(laserMiddle) as GameObject;
+                middle = Instantiate(laserMiddle);
                 middle.transform.parent = transform;
                 middle.transform.localPosition = Vector2.zero;
                 Quaternion quat = transform.rotation;

@@ -41,7 +41,7 @@ public class ObjectPooler : MonoBehaviour {
 
         for (int i = 0; i < poolSize; i++)
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject);
+            GameObject obj = Instantiate(pooledObject);
             obj.SetActive(false);
             pooledObjects.Add(obj);
         }
@@ -60,7 +60,7 @@ public class ObjectPooler : MonoBehaviour {
 
         if (willGrow)
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject);
+            GameObject obj = Instantiate(pooledObject);
             obj.SetActive(false);
             pooledObjects.Add(obj);
             return obj;

@@ -15,7 +15,7 @@ public class ParticlesSorting : MonoBehaviour {
 
     void OnEnable()
     {
-        base.GetComponent<ParticleSystem>().GetComponent<Renderer>().sortingLayerName = sortingLayer;
-        base.GetComponent<ParticleSystem>().GetComponent<Renderer>().sortingOrder = orderInLayer;
+        GetComponent<ParticleSystem>().GetComponent<Renderer>().sortingLayerName = sortingLayer;
+        GetComponent<ParticleSystem>().GetComponent<Renderer>().sortingOrder = orderInLayer;
     }
 }

@@ -36,7 +36,7 @@ public class Plasma_Spiral : MonoBehaviour
         {
             // Shares the Fireblast ammo pool.
             GameObject obj = pools.GetObjectFromPool("Fireblast - Ammo");
-            Quaternion qa = (obj.transform.localRotation);
+            Quaternion qa = obj.transform.localRotation;
             // 720/30 = 24 degrees per shot, so 30 shots make two turns. At 0.03 s per shot the
             // spiral lasts about 0.9 s.
             qa.eulerAngles = new Vector3(0, 0, (720 / volleys) * i);
@@ -54,7 +54,7 @@ public class Plasma_Spiral : MonoBehaviour
         while (i < volleys)
         {
             GameObject obj = pools.GetObjectFromPool("Fireblast - Ammo");
-            Quaternion qa = (obj.transform.localRotation);
+            Quaternion qa = obj.transform.localRotation;
             // Negating the angles turns this spiral the opposite way to ShootUp.
             qa.eulerAngles = new Vector3(0, 0, (720 / volleys) * i) * (-1);
             obj.transform.position = transform.position;

@@ -21,7 +21,7 @@ public class PopUps_Control : MonoBehaviour {
 	public void SpawnDamagePopUp(float argDmg, Vector3 dmgPos) {
 		// SetParent with worldPositionStays false keeps the computed point as the local position
 		// inside this panel.
-		GameObject popUp = Instantiate(_popUp_Damage, WorldToGuiPoint(dmgPos), this.transform.localRotation) as GameObject;
+		GameObject popUp = Instantiate(_popUp_Damage, WorldToGuiPoint(dmgPos), this.transform.localRotation);
 		popUp.transform.SetParent(transform, false);
 		popUp.GetComponent<Text>().text = "-" + argDmg.ToString();
 	}

@@ -9,7 +9,7 @@ public class TrailsSorting : MonoBehaviour {
 		// Order 1 draws the trail above renderers at order 0 in the same sorting layer.
 		this.GetComponent<TrailRenderer>().sortingOrder = 1;
 
-		this.GetComponent<Rigidbody2D>().AddForce( (Vector2)(Vector3.left * 50f), ForceMode2D.Force);
+		this.GetComponent<Rigidbody2D>().AddForce(Vector3.left * 50f, ForceMode2D.Force);
 		
 	}	
 }

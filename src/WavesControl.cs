@@ -135,7 +135,7 @@ public class WavesControl : MonoBehaviour
         {
 			shipSpawnTimestamp += timeDifference;
 			shipsInWave.Add (new ShipInWave(Instantiate(shipToSpawn, 
-				spawnLocation, transform.rotation) as GameObject, shipSpawnTimestamp, WillAttackBasedOnDifficulty(), shipDirection));
+				spawnLocation, transform.rotation), shipSpawnTimestamp, WillAttackBasedOnDifficulty(), shipDirection));
 		}
 
 	}
