@@ -110,11 +110,9 @@ public class Boss : MonoBehaviour
         while (duration > 0)
         {
             duration -= Time.deltaTime;
-            Vector3 pos = transform.position;
-            Vector3 dir = pos - player.transform.position;
+            Vector3 dir = transform.position - player.transform.position;
             float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
-            Quaternion tempQuaternion = Quaternion.AngleAxis(angle, Vector3.forward);
-            transform.rotation = Quaternion.RotateTowards(transform.rotation, tempQuaternion, Time.deltaTime * rotationSpeed);
+            transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.AngleAxis(angle, Vector3.forward), Time.deltaTime * rotationSpeed);
             yield return null;
         }
     }

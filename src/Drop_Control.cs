@@ -52,8 +52,7 @@ public class Drop_Control : MonoBehaviour {
 
     IEnumerator WaitFor(float seconds)
     {
-        Vector3 newScale = Vector3.zero;
-        transform.localScale = newScale;
+        transform.localScale = Vector3.zero;
         yield return new WaitForSeconds(seconds);
         Destroy(gameObject);
     }

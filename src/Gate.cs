@@ -165,7 +165,7 @@ public class Gate : MonoBehaviour
     IEnumerator ShieldDownTimer()
     {
         // Scaled to zero on x and y so Appear later grows the shield from nothing.
-        shield.transform.localScale = new Vector3(Vector3.zero.x, Vector3.zero.y, 1);
+        shield.transform.localScale = new Vector3(0, 0, 1);
         shield.SetActive(false);
 
         turretCore.ParsePattern(false);

@@ -9,8 +9,7 @@ public static class Generic
     {
         Array allVals = Enum.GetValues(typeof(T));
         // min skips the lowest declared values, for example min 1 never returns the first member.
-        T val = (T)allVals.GetValue(UnityEngine.Random.Range(min, allVals.Length));
-        return val;
+        return (T)allVals.GetValue(UnityEngine.Random.Range(min, allVals.Length));
     }
 
     /// <summary>

@@ -147,7 +147,7 @@ public class Hangar : MonoBehaviour
         Vector3 targetPosition = new Vector3(38, 0, 0);
         Transform camera = Camera.main.transform;
         yield return new WaitForSeconds(0.8f);
-        while (camera.transform.position != targetPosition)
+        while (camera.position != targetPosition)
         {
             // Moves the camera toward a point 100 units behind the target, while the loop checks
             // against the unshifted target, so it only ends when the scene load replaces it.

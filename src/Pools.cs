@@ -48,7 +48,7 @@ public class Pools : MonoBehaviour {
         {
             var bulletObject = (BulletObject)bullet;
             
-            if (bulletObject != null && bulletObject.Parent != null && bulletObject.Parent != null)
+            if (bulletObject != null && bulletObject.Parent != null)
             {
 				bulletObject.Parent.transform.position = new Vector2(0f, 300f);
 				bulletObject.Parent.gameObject.SetActive(false);

@@ -112,10 +112,10 @@ public class UI_Intro : MonoBehaviour {
             yield return new WaitForSeconds(0.03f);
         }
 
-        text.GetComponent<Text>().text = textLine;
+        text.text = textLine;
         yield return new WaitForSeconds(0.5f);
         panel_CinematicEffect.GetComponent<Animator>().SetTrigger("RemoveLines");
-        text_IntroText.gameObject.SetActive(false);
+        text_IntroText.SetActive(false);
         yield return new WaitForSeconds(1);
         // The level is only advanced here, so waves never start if this coroutine is stopped or
         // the object is disabled first.

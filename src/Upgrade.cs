@@ -109,9 +109,7 @@ public class Upgrade
         int start = Pos("<", index, data) + 1;
         int length = Pos(">", index, data) - start;
 
-        string temp = data.Substring(start, length);
-
-        return int.Parse(temp);
+        return int.Parse(data.Substring(start, length));
     }
 
     //----------------------------------------------------------
